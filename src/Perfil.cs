@@ -293,9 +293,8 @@ namespace Selrolin
 
         public void CalcularPeso()
         {
-            // With Area in mm² and 7850 kg/m³, Area·7850/10⁴ gives kg/m only if the area is in
-            // cm²; for mm² it comes out 100 times larger.
-            Peso = Area * 7850 / 100.0 / 100.0;
+            // With Area in mm² and 7850 kg/m³, Area·7850/10⁶ gives kg/m.
+            Peso = Area * 7850 / 1000.0 / 1000.0;
             Peso = Math.Round(Peso, 2);
         }
 

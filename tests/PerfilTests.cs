@@ -26,6 +26,14 @@ namespace Selrolin.Tests
             Assert.Equal(150, selrolin.WIDTH);
         }
 
+        [Fact]
+        public void CalcularPeso_DaKgPorMetroDesdeMm2()
+        {
+            var custom = Perfil.Perfil_Custom(FN_Params.MaterialName);
+            custom.CalcularPropiedades();
+            Assert.Equal(15.7, custom.Peso);
+        }
+
         [Theory]
         [InlineData(60, 30, 4, 7)]
         [InlineData(45, -157.5, -3, 2)]
