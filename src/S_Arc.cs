@@ -266,32 +266,47 @@ namespace Selrolin
 
         public double MinX()
         {
-            double valor = 0;
-
-
+            double valor = Extremo(false, -1);
             return valor;
         }
         public double MaxX()
         {
-            double valor = 0;
-
-
+            double valor = Extremo(false, 1);
             return valor;
         }
 
         public double MinY()
         {
-            double valor = 0;
-
-
+            double valor = Extremo(true, -1);
             return valor;
         }
         public double MaxY()
         {
-            double valor = 0;
-
-
+            double valor = Extremo(true, 1);
             return valor;
+        }
+
+        /// <summary>
+        /// Extreme X (or Y with enY) of the band between R and R+T swept from Rot-SA/2 to
+        /// Rot+SA/2: the largest with signo 1, the smallest with signo -1. It lies at an end of the
+        /// sweep or where the sweep crosses a multiple of 90 degrees.
+        /// </summary>
+        private double Extremo(bool enY, double signo)
+        {
+            double ini = this.Rot - this.SA / 2;
+            double fin = this.Rot + this.SA / 2;
+            double valor = Math.Max(Borde(ini), Borde(fin));
+            for (double ang = Math.Ceiling(ini / 90) * 90; ang <= fin; ang += 90)
+                valor = Math.Max(valor, Borde(ang));
+            return signo * valor;
+
+            // Furthest point of the band at this angle, measured along the axis times signo.
+            double Borde(double ang)
+            {
+                double dir = signo * (enY ? Math.Sin(FN_Units.AngToRad(ang)) : Math.Cos(FN_Units.AngToRad(ang)));
+                double centro = signo * (enY ? this.Yc : this.Xc);
+                return centro + Math.Max(dir * this.R, dir * (this.R + this.T));
+            }
         }
 
         #endregion

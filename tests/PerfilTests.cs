@@ -34,6 +34,26 @@ namespace Selrolin.Tests
             Assert.Equal(15.7, custom.Peso);
         }
 
+        [Fact]
+        public void ExtremosDelArco_CubrenLaBandaYEnsanchanElSigma()
+        {
+            var arco = new S_Arc("arc", 10, 2, 90, 45, 0, 0);
+            Assert.Equal(0, arco.MinX(), 9);
+            Assert.Equal(12, arco.MaxX(), 9);
+            Assert.Equal(0, arco.MinY(), 9);
+            Assert.Equal(12, arco.MaxY(), 9);
+
+            arco = new S_Arc("arc", 8, 3, 90, 180, 5, -2);
+            Assert.Equal(-6, arco.MinX(), 9);
+            Assert.Equal(5 - 8 * Math.Sqrt(2) / 2, arco.MaxX(), 9);
+            Assert.Equal(-2 - 11 * Math.Sqrt(2) / 2, arco.MinY(), 9);
+            Assert.Equal(-2 + 11 * Math.Sqrt(2) / 2, arco.MaxY(), 9);
+
+            var sigma = Perfil.Perfil_Sigma("Perfil Sigma 300", FN_Params.MaterialName, 170, 25, 3);
+            sigma.CalcularPropiedades();
+            Assert.Equal(26, sigma.WIDTH);
+        }
+
         [Theory]
         [InlineData(60, 30, 4, 7)]
         [InlineData(45, -157.5, -3, 2)]
