@@ -156,9 +156,8 @@ namespace Selrolin
             }
             else
             {
-                // 45-degree extent: the half length projects by L/2*cos45, and T/2 is added times
-                // sqrt(2), since 2/sqrt(2) equals sqrt(2).
-                valor = Xc - Math.Sqrt(2d) / 2d * this.L / 2d - (2d / Math.Sqrt(2d)) * this.T / 2d;
+                // 45-degree extent: the half length and the half thickness both project by cos45.
+                valor = Xc - Math.Sqrt(2d) / 2d * this.L / 2d - Math.Sqrt(2d) / 2d * this.T / 2d;
             }
 
             return valor;
@@ -179,7 +178,7 @@ namespace Selrolin
             else
             {
 
-                valor = Xc + Math.Sqrt(2d) / 2d * this.L / 2d + (2d / Math.Sqrt(2d)) * this.T / 2d;
+                valor = Xc + Math.Sqrt(2d) / 2d * this.L / 2d + Math.Sqrt(2d) / 2d * this.T / 2d;
             }
 
 
@@ -201,7 +200,7 @@ namespace Selrolin
             }
             else
             {
-                valor = Yc - Math.Sqrt(2d) / 2d * this.L / 2d - (2d / Math.Sqrt(2d)) * this.T / 2d;
+                valor = Yc - Math.Sqrt(2d) / 2d * this.L / 2d - Math.Sqrt(2d) / 2d * this.T / 2d;
             }
 
             return valor;
@@ -221,7 +220,7 @@ namespace Selrolin
             }
             else
             {
-                valor = Yc + Math.Sqrt(2d) / 2d * this.L / 2d + (2d / Math.Sqrt(2d)) * this.T / 2d;
+                valor = Yc + Math.Sqrt(2d) / 2d * this.L / 2d + Math.Sqrt(2d) / 2d * this.T / 2d;
             }
 
             return valor;

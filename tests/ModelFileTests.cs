@@ -147,7 +147,7 @@ END TABLE DATA
                 Assert.Equal(perf.Centroide_X.ToString(), valores["EccV2"]);
             }
             Assert.Equal("Perfil_Ohm_150x3", filas[1].Split("SectionName=")[1].Split(' ')[0]);
-            Assert.Contains("   t3=91   t2=150   ", filas[1]);
+            Assert.Contains("   t3=90   t2=150   ", filas[1]);
         }
 
         [Fact]

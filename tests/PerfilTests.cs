@@ -35,7 +35,7 @@ namespace Selrolin.Tests
         }
 
         [Fact]
-        public void ExtremosDelArco_CubrenLaBandaYEnsanchanElSigma()
+        public void ExtremosDelArcoYDeLaPlacaA45_DanLasMedidasDelSigma()
         {
             var arco = new S_Arc("arc", 10, 2, 90, 45, 0, 0);
             Assert.Equal(0, arco.MinX(), 9);
@@ -52,6 +52,11 @@ namespace Selrolin.Tests
             var sigma = Perfil.Perfil_Sigma("Perfil Sigma 300", FN_Params.MaterialName, 170, 25, 3);
             sigma.CalcularPropiedades();
             Assert.Equal(26, sigma.WIDTH);
+            Assert.Equal(170, sigma.DEPTH);
+
+            var placa = new S_Plate("plate", 20, 3, 0, 0, 45);
+            Assert.Equal(Math.Sqrt(2) / 2 * 11.5, placa.MaxX(), 9);
+            Assert.Equal(-Math.Sqrt(2) / 2 * 11.5, placa.MinY(), 9);
         }
 
         [Theory]
