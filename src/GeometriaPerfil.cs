@@ -68,14 +68,13 @@ namespace Selrolin
                 // 28.28 - 8.49 - 1.41 ≈ 161.8.
                 double M = Y - 2 * (Math.Sqrt(2) / 2 * lAtiesadorAlaSigma) - 2 * (Math.Sqrt(2) / 2 * (RSigma + eSigma / 2)) - 2 * (Math.Sqrt(2) / 2 * eSigma / 2);
 
-                // Stiffener lengths are fixed at 20 here; lAtiesadorAlaSigma only affects M, not
-                // the plates drawn.
-                GeometriaPerfil perfilSigmaIzq = SigmaEspecial(nombre, material, M, 20, 20, RSigma, eSigma);                                
+                // Both stiffeners take lAtiesadorAlaSigma, the length M was reduced by.
+                GeometriaPerfil perfilSigmaIzq = SigmaEspecial(nombre, material, M, lAtiesadorAlaSigma, lAtiesadorAlaSigma, RSigma, eSigma);                                
                 MoverShapes(perfilSigmaIzq, B / 2 - eOhm / 2, 0);
                 perfilSelrolin.AgregarShapes(perfilSigmaIzq);
 
 
-                GeometriaPerfil perfilSigmaDer = SigmaEspecial(nombre, material, M, 20, 20, RSigma, eSigma);                
+                GeometriaPerfil perfilSigmaDer = SigmaEspecial(nombre, material, M, lAtiesadorAlaSigma, lAtiesadorAlaSigma, RSigma, eSigma);                
                 MirrorPorEjeVertical(perfilSigmaDer);                
                 MoverShapes(perfilSigmaDer, -(B / 2 - eOhm / 2), 0);
                 perfilSelrolin.AgregarShapes(perfilSigmaDer);

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Selrolin;
 using Xunit;
 
@@ -57,6 +58,13 @@ namespace Selrolin.Tests
             var placa = new S_Plate("plate", 20, 3, 0, 0, 45);
             Assert.Equal(Math.Sqrt(2) / 2 * 11.5, placa.MaxX(), 9);
             Assert.Equal(-Math.Sqrt(2) / 2 * 11.5, placa.MinY(), 9);
+
+            // The special vertical Sigma of a Selrolin spans Y with stiffeners of any length.
+            var selrolin = GeometriaPerfil.Selrolin("s", FN_Params.MaterialName, TipoPerfil.SigmaEspecial, 250, 89, 150, 18, 120, 18, 30, 25, 10, 8, 4, 3);
+            var atiesadores = selrolin.Shapes.Where(s => s.Nombre == "placaSup" || s.Nombre == "placaInf").ToList();
+            Assert.Equal(4, atiesadores.Count);
+            Assert.Equal(60, atiesadores.Max(s => s.MaxY()), 9);
+            Assert.Equal(-60, atiesadores.Min(s => s.MinY()), 9);
         }
 
         [Theory]
