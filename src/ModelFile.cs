@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 
@@ -37,6 +38,11 @@ namespace Selrolin
 
             //Extrae la extension del archivo de entrada
             Extension = filePath.Split(new char[] { '.' }).Last();
+
+            // Numbers are written with a decimal point whatever the user's culture, and the
+            // culture is given back when the file is done.
+            CultureInfo cultura = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 
             // Any exception from reading, building or saving ends up here, and Completado stays
             // false. A missing section header then surfaces as the same "could not read" message.
@@ -77,6 +83,10 @@ namespace Selrolin
             catch
             {
                 MessageBox.Show("No se pudo leer el archivo.", "Error");
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = cultura;
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows;
@@ -120,7 +121,21 @@ END TABLE DATA
         public void Sap2000_CreaLaTablaDeSeccionesConUnaFilaPorPerfil()
         {
             var perfiles = Perfiles();
-            var lineas = Cargar("nave.s2k", Sap, Software.SAP2000, perfiles, out var modelo);
+            // Written under a culture with a decimal comma, the numbers still take a point.
+            var cultura = CultureInfo.CurrentCulture;
+            var conComa = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+            conComa.NumberFormat.NumberDecimalSeparator = ",";
+            CultureInfo.CurrentCulture = conComa;
+            string[] lineas;
+            ModelFile modelo;
+            try
+            {
+                lineas = Cargar("nave.s2k", Sap, Software.SAP2000, perfiles, out modelo);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = cultura;
+            }
 
             Assert.True(modelo.Completado);
             Assert.Equal("nave-Perfiles Bravono.s2k", modelo.NewFileName);
@@ -135,16 +150,16 @@ END TABLE DATA
                 var valores = filas[i].Split(' ', StringSplitOptions.RemoveEmptyEntries)
                     .Select(par => par.Split('=')).ToDictionary(par => par[0], par => par[1]);
                 Assert.Equal(perf.Nombre.Replace(" ", "_"), valores["SectionName"]);
-                Assert.Equal(perf.DEPTH.ToString(), valores["t3"]);
-                Assert.Equal(perf.WIDTH.ToString(), valores["t2"]);
-                Assert.Equal(perf.Area.ToString(), valores["Area"]);
-                Assert.Equal(perf.Ixx.ToString(), valores["I33"]);
-                Assert.Equal(perf.Iyy.ToString(), valores["I22"]);
-                Assert.Equal(Math.Min(perf.S33NEG, perf.S33POS).ToString(), valores["S33"]);
-                Assert.Equal(Math.Min(perf.S22NEG, perf.S22POS).ToString(), valores["S22"]);
-                Assert.Equal(perf.R33.ToString(), valores["R33"]);
-                Assert.Equal(perf.R22.ToString(), valores["R22"]);
-                Assert.Equal(perf.Centroide_X.ToString(), valores["EccV2"]);
+                Assert.Equal(perf.DEPTH.ToString(CultureInfo.InvariantCulture), valores["t3"]);
+                Assert.Equal(perf.WIDTH.ToString(CultureInfo.InvariantCulture), valores["t2"]);
+                Assert.Equal(perf.Area.ToString(CultureInfo.InvariantCulture), valores["Area"]);
+                Assert.Equal(perf.Ixx.ToString(CultureInfo.InvariantCulture), valores["I33"]);
+                Assert.Equal(perf.Iyy.ToString(CultureInfo.InvariantCulture), valores["I22"]);
+                Assert.Equal(Math.Min(perf.S33NEG, perf.S33POS).ToString(CultureInfo.InvariantCulture), valores["S33"]);
+                Assert.Equal(Math.Min(perf.S22NEG, perf.S22POS).ToString(CultureInfo.InvariantCulture), valores["S22"]);
+                Assert.Equal(perf.R33.ToString(CultureInfo.InvariantCulture), valores["R33"]);
+                Assert.Equal(perf.R22.ToString(CultureInfo.InvariantCulture), valores["R22"]);
+                Assert.Equal(perf.Centroide_X.ToString(CultureInfo.InvariantCulture), valores["EccV2"]);
             }
             Assert.Equal("Perfil_Ohm_150x3", filas[1].Split("SectionName=")[1].Split(' ')[0]);
             Assert.Contains("   t3=90   t2=150   ", filas[1]);
