@@ -336,6 +336,7 @@ namespace Selrolin
             ellipse.Fill = Brushes.Green;
             Canvas.SetLeft(ellipse, Dx+Arco1.X*Amp - ellipse.Width / 2);
             Canvas.SetTop(ellipse,Dy-Arco1.Y * Amp - ellipse.Height / 2);
+            cv.Children.Add(ellipse);
 
             ellipse = new Ellipse();
             ellipse.Width = 5;
@@ -343,6 +344,7 @@ namespace Selrolin
             ellipse.Fill = Brushes.Blue;
             Canvas.SetLeft(ellipse, Dx + Arco2.X * Amp - ellipse.Width / 2);
             Canvas.SetTop(ellipse, Dy - Arco2.Y * Amp - ellipse.Height / 2);
+            cv.Children.Add(ellipse);
 
 
 
@@ -364,8 +366,8 @@ namespace Selrolin
 
             pf.StartPoint = Arco1;
             // Counterclockwise sweep from Rot-SA/2 to Rot+SA/2, drawn on screen after the y flip.
-            // isLargeArc is false, so sweeps above 180 degrees take the short way round.
-            ArcSegment arcsegment = new ArcSegment(Arco1, new Size((R+T/2)*Amp, (R + T / 2) * Amp), 0, false, System.Windows.Media.SweepDirection.Counterclockwise, true);
+            // isLargeArc is set for sweeps above 180 degrees so they take the long way round.
+            ArcSegment arcsegment = new ArcSegment(Arco1, new Size((R+T/2)*Amp, (R + T / 2) * Amp), 0, this.SA > 180, System.Windows.Media.SweepDirection.Counterclockwise, true);
 
             arcsegment.Point = Arco2;
 
@@ -394,7 +396,6 @@ namespace Selrolin
         /// <param name="d2"></param>
         private void GetDirPrincipales(double _Rot, out Point d1, out Point d2)
         {
-            d1 = new Point();
             d2 = new Point();
 
             //X*COS(ANG)+Y*SIN(ANG)+Z*0=0 perpendicular
@@ -402,6 +403,8 @@ namespace Selrolin
             double _X = Math.Round(Math.Cos(FN_Units.AngToRad(_Rot)), 8);
            // Y = SIN(ANG)
             double _Y = Math.Round(Math.Sin(FN_Units.AngToRad(_Rot)), 8);
+            // d1 is the direction itself for any angle, beyond ±360 as well.
+            d1 = new Point(_X, _Y);
 
 
             if (_Rot >= 0 && _Rot <= 90)
