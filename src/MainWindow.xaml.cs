@@ -365,7 +365,7 @@ namespace Selrolin
         {
             var openFile = new OpenFileDialog
             {
-                Multiselect = true,
+                Multiselect = false,
                 Filter = "ETABS (.e2k o .$et)|*.e2k;*.$et|SAP2000 (.s2k o .$2k)|*.s2k;*.$2k"
             };
 
