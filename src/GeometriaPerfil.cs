@@ -98,11 +98,11 @@ namespace Selrolin
             double F = (Math.Sqrt(2) / 2)*(R + es / 2);
             double E = (Math.Sqrt(2) / 2) * D;
             double nHoriz = (Math.Sqrt(2) * (R + es / 2));
-            double farota = (Math.Sqrt(2) / 2) * lAtiesadorAla;
+            double alturaAtiesadorAla = (Math.Sqrt(2) / 2) * lAtiesadorAla;
             // M is the vertical plate length: A minus every vertical projection of bends and
             // sloped plates. If A is too small, M goes negative and the vertical plates get
             // negative length without error.
-            double M = A - C - F - E - nHoriz - farota;
+            double M = A - C - F - E - nHoriz - alturaAtiesadorAla;
 
             S_Plate placaPrincipal = new S_Plate("placaPrincipal");            
             placaPrincipal.Xc = 0;
@@ -161,7 +161,7 @@ namespace Selrolin
 
             S_Plate plateAtiesadorAlaIzq = new S_Plate("plateAtiesadorAlaIzq");            
             plateAtiesadorAlaIzq.Xc = -B / 2 + es / 2 + (1 - Math.Sqrt(2) / 2) * (R + es / 2) + Math.Sqrt(2) / 2 * D - (Math.Sqrt(2) / 2) * lAtiesadorAla/2;
-            plateAtiesadorAlaIzq.Yc = C + M + F + E + nHoriz + farota / 2 - es / 2;
+            plateAtiesadorAlaIzq.Yc = C + M + F + E + nHoriz + alturaAtiesadorAla / 2 - es / 2;
             plateAtiesadorAlaIzq.T = es;
             plateAtiesadorAlaIzq.L = lAtiesadorAla;
             plateAtiesadorAlaIzq.Rot = -45;
@@ -316,18 +316,18 @@ namespace Selrolin
         {
             GeometriaPerfil perfilSigma1 = new GeometriaPerfil(nombre, material);
 
-            double sqrt2 = Math.Sqrt(2) / 2;
+            double cos45 = Math.Sqrt(2) / 2;
 
             // Horizontal offset of a 45° bend, e.g. R=5, e=2 gives (1 - 0.7071)·6 ≈ 1.76.
-            double a = (1 - sqrt2) * (R + e / 2);
-            double b = (sqrt2) * lAtiesadorCentral;
+            double a = (1 - cos45) * (R + e / 2);
+            double b = (cos45) * lAtiesadorCentral;
             double c = a;
             double d = R + e / 2;
             double f = RAtiesadorFinal + e / 2;
             // Flange flat length: B minus both bend radii to the centreline and the thickness.
             double h = B - d - f - e;
-            double i = sqrt2 * (R + e / 2);
-            double j = sqrt2 * lAtiesadorCentral/2;
+            double i = cos45 * (R + e / 2);
+            double j = cos45 * lAtiesadorCentral/2;
             double k = j;
             double l = i;
             double m = R + e / 2;
@@ -598,13 +598,13 @@ namespace Selrolin
             GeometriaPerfil perfilSelrolin = new GeometriaPerfil(nombre, material);
 
             // Both values equal √2/2; they are kept separate only to label sine and cosine use.
-            double sqrt2 = Math.Sin(AngToRad(45));
-            double cosqrt2 = Math.Cos(AngToRad(45));
+            double sen45 = Math.Sin(AngToRad(45));
+            double cos45 = Math.Cos(AngToRad(45));
 
-            double a = sqrt2 * (R + T/2);
-            double d = sqrt2 * l;
-            double b = (R + T / 2) * (1 - cosqrt2);
-            double c = cosqrt2 * (R + T / 2);
+            double a = sen45 * (R + T/2);
+            double d = sen45 * l;
+            double b = (R + T / 2) * (1 - cos45);
+            double c = cos45 * (R + T / 2);
 
 
 

@@ -269,7 +269,7 @@ namespace Selrolin
             {
                 // These strings must match the ComboBox list in Window_Loaded exactly. Any text
                 // that matches none of them falls through to SelrolinOne.
-                var FamiliaPerfil = value == "Sigma" ? Selrolin.FamiliaPerfil.Sigma :
+                var familia = value == "Sigma" ? Selrolin.FamiliaPerfil.Sigma :
                     value == "Ohm" ? Selrolin.FamiliaPerfil.Ohm :
                     value == "Selrolin" ? Selrolin.FamiliaPerfil.Selrolin :
                     value == "SigmaC" ? Selrolin.FamiliaPerfil.SigmaC :
@@ -280,7 +280,7 @@ namespace Selrolin
                 // The grid is bound to a filtered copy, but the items are the same Perfil objects
                 // held in Perfiles. A Selected flag set on one family therefore still holds after
                 // switching to another family.
-                var perfLs = Perfiles.Where(p => p.Familia == FamiliaPerfil).ToList();
+                var perfLs = Perfiles.Where(p => p.Familia == familia).ToList();
                 DataGrid_Perfiles.ItemsSource = perfLs;
             }
         }
@@ -408,10 +408,10 @@ namespace Selrolin
                     {
                         // Only the row of the first selected cell is previewed, even when several
                         // rows are selected.
-                        var sdf = DataGrid_Perfiles.SelectedCells.First().Item as Perfil;
-                        if (sdf != null)
+                        var perfil = DataGrid_Perfiles.SelectedCells.First().Item as Perfil;
+                        if (perfil != null)
                         {
-                            sdf.Plot(cv_perfil);
+                            perfil.Plot(cv_perfil);
                         }
                     }
             }

@@ -263,13 +263,13 @@ namespace Selrolin
             
             using (StreamWriter writer = new StreamWriter(_newFilePath))
             {
-                foreach (FileSection _secion in Secciones)
+                foreach (FileSection _seccion in Secciones)
                 {
                     //Escribe la cabecera de cada una de las secciones
-                    writer.WriteLine(_secion.Header);
+                    writer.WriteLine(_seccion.Header);
 
                     //Escribe todas la lineas que contiene la seccion
-                    foreach(string _line in _secion.Lines)
+                    foreach(string _line in _seccion.Lines)
                     {
                         writer.WriteLine(_line);
                     }

@@ -397,12 +397,12 @@ namespace Selrolin
             // 1.
             res.Add("  SDSECTION \"" + Nombre + "\"  TYPE \"FRAME\"  DESIGNTYPE \"OTHER\"  NUMSHAPES " + shapes_n + "  ANGLE 90");
 
-            int _sha = 1;
+            int _id = 1;
             foreach(var shape in Geom.Shapes)
             {
-                res.Add(GenerarTextoShape(shape, _sha));
+                res.Add(GenerarTextoShape(shape, _id));
 
-                _sha++;
+                _id++;
             }
 
             return res;

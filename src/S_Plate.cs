@@ -41,12 +41,11 @@ namespace Selrolin
             this.Nombre = nombre;
         }
 
-        public S_Plate(string nombre, double L,double R,double Xc,double Yc,double Rot)
+        public S_Plate(string nombre, double L,double T,double Xc,double Yc,double Rot)
 
         {
             this.L = L;
-            // The parameter named R is stored as the thickness T.
-            this.T = R;
+            this.T = T;
             this.Xc = Xc;
             this.Yc = Yc;
             this.Rot = Rot;
