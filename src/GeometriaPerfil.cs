@@ -169,23 +169,12 @@ namespace Selrolin
 
             // The right half is added after all the left pieces, so list order is left pieces then
             // right pieces, not in path order.
-            S_Plate plateVerticalDer = MirrorPorEjeVertical(plateVerticalIzq) as S_Plate;
-            perfilOhm.Shapes.Add(plateVerticalDer);
-
-            S_Arc arcInfDer = MirrorPorEjeVertical(arcInfIzq) as S_Arc;
-            perfilOhm.Shapes.Add(arcInfDer);
-
-            S_Plate plateInclinada1Der = MirrorPorEjeVertical(plateInclinada1Izq) as S_Plate;
-            perfilOhm.Shapes.Add(plateInclinada1Der);
-
-            S_Arc arcMedDer = MirrorPorEjeVertical(arcMedIzq) as S_Arc;
-            perfilOhm.Shapes.Add(arcMedDer);
-
-            S_Plate plateAtiesadorAlaDer = MirrorPorEjeVertical(plateAtiesadorAlaIzq) as S_Plate;
-            perfilOhm.Shapes.Add(plateAtiesadorAlaDer);
-
-            S_Arc arcSupDer = MirrorPorEjeVertical(arcSupIzq) as S_Arc;
-            perfilOhm.Shapes.Add(arcSupDer);
+            perfilOhm.Shapes.Add(MirrorPorEjeVertical(plateVerticalIzq));
+            perfilOhm.Shapes.Add(MirrorPorEjeVertical(arcInfIzq));
+            perfilOhm.Shapes.Add(MirrorPorEjeVertical(plateInclinada1Izq));
+            perfilOhm.Shapes.Add(MirrorPorEjeVertical(arcMedIzq));
+            perfilOhm.Shapes.Add(MirrorPorEjeVertical(plateAtiesadorAlaIzq));
+            perfilOhm.Shapes.Add(MirrorPorEjeVertical(arcSupIzq));
 
 
 
@@ -438,8 +427,6 @@ namespace Selrolin
             double C, double R, double e)
         {
             GeometriaPerfil perfil = new GeometriaPerfil(nombre, material);
-
-            double sqrt2 = Math.Sqrt(2) / 2;
 
             //Plate (Principal)
             S_Plate plate1 = new S_Plate("placaPrincipal");

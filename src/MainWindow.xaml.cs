@@ -215,8 +215,7 @@ namespace Selrolin
                     var D = perf.Item1;
                     var W1 = perf.Item2;
                     var espesor = perf.Item3;
-                    var perfil = Perfil.Perfil_SelrolinOne(FN_Params.MaterialName, D, W1, espesor);
-                    Perfiles.Add(perfil);
+                    Perfiles.Add(Perfil.Perfil_SelrolinOne(FN_Params.MaterialName, D, W1, espesor));
                 }
             }
 

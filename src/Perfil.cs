@@ -316,10 +316,7 @@ namespace Selrolin
             foreach (var shape in Geom.Shapes)
             {
                 _Area += shape.Area_mm();
-
-                var _cy = shape.CentroideY_mm();
-
-                _AreaXDistance += _cy * shape.Area_mm();
+                _AreaXDistance += shape.CentroideY_mm() * shape.Area_mm();
             }
             
           
@@ -411,20 +408,17 @@ namespace Selrolin
         {
             string res = "  SDSECTION \"" + Nombre + "\"  SHAPE " + id + "  MATERIAL \""+Material+"\"  SHAPETYPE ";
 
-            if (shape is S_Plate)
+            if (shape is S_Plate _plate)
             {
-                var _shape = shape as S_Plate;
-
-                res += "\"PLATE\"  B " + _shape.L + "  T " + _shape.T + "  XC " + _shape.Xc + "  YC " + _shape.Yc + "  ROT " + _shape.Rot;
+                res += "\"PLATE\"  B " + _plate.L + "  T " + _plate.T + "  XC " + _plate.Xc + "  YC " + _plate.Yc + "  ROT " + _plate.Rot;
             }
             else
             {
                 // Only plates and arcs produce a shape type; any other shape leaves the line
                 // ending in SHAPETYPE with no type.
-                if (shape is S_Arc)
+                if (shape is S_Arc _arc)
                 {
-                    var _shape = shape as S_Arc;
-                    res += "\"ARC\"  R " + _shape.R + "  T " + _shape.T + "  SA " + _shape.SA + "  ROTN " + _shape.Rot + "  XC " + _shape.Xc + "  YC " + _shape.Yc;
+                    res += "\"ARC\"  R " + _arc.R + "  T " + _arc.T + "  SA " + _arc.SA + "  ROTN " + _arc.Rot + "  XC " + _arc.Xc + "  YC " + _arc.Yc;
                 }
             }
 
@@ -448,7 +442,7 @@ namespace Selrolin
             double _w = _maxX - _minX, _h = _maxY - _minY;
 
             //Ajustamos la escala
-            double _padding = 00;
+            double _padding = 0;
             double scaleX = (_cvWidth - 2 * _padding) / _w, scaleY = (_cvHeight - 2 * _padding) / _h;
 
             //Usa la menor escala para que la imagen del perfil se ajuste dentro de limites 

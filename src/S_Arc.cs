@@ -51,15 +51,13 @@ namespace Selrolin
         {
             // Rise of the mid-thickness line (radius R+T/2) at SA measured from the start
             // direction. Example: SA=90 gives exactly R+T/2.
-            double Y = Math.Sin(FN_Units.AngToRad(SA)) * (R + T / 2.0);
-            return Y;
+            return Math.Sin(FN_Units.AngToRad(SA)) * (R + T / 2.0);
         }
         public static double AnchoTotalArco(double SA, double R, double T)
         {
             // Horizontal run of the mid-thickness line, equal to (R+T/2)(1-cos SA). It is zero at
             // SA=0 and equal to R+T/2 at SA=90.
-            double X = (R + T / 2.0) - Math.Cos(FN_Units.AngToRad(SA)) * (R + T / 2.0);
-            return X;
+            return (R + T / 2.0) - Math.Cos(FN_Units.AngToRad(SA)) * (R + T / 2.0);
         }
 
         #endregion
@@ -69,8 +67,7 @@ namespace Selrolin
         {
             // SA/360 of the ring area between radii R and R+T. Example: R=10, T=2, SA=90 gives
             // 0.25*pi*(144-100), about 34.56.
-            double area = SA / 360.0 * (Math.PI * Math.Pow(R + T, 2.0) - Math.PI * Math.Pow(R, 2.0));
-            return area;
+            return SA / 360.0 * (Math.PI * Math.Pow(R + T, 2.0) - Math.PI * Math.Pow(R, 2.0));
         }
         public double CentroideX_mm()
         {
@@ -78,28 +75,24 @@ namespace Selrolin
             double v_Rot = this.Rot < 0 ? 360 + this.Rot : this.Rot;
             // The sector is measured with outer radius R+T and inner radius R. The centroid is
             // offset from the circle centre, so Xc is added afterwards.
-            double cent_x = centroid_x(this.SA, this.R + this.T, this.R, v_Rot) + this.Xc;
-            return cent_x;
+            return centroid_x(this.SA, this.R + this.T, this.R, v_Rot) + this.Xc;
         }
         public double CentroideY_mm()
         {
             double v_Rot = this.Rot < 0 ? 360 + this.Rot : this.Rot;
 
-            double cent_y = centroid_y(this.SA, this.R + this.T, this.R, v_Rot) + this.Yc;
-            return cent_y;
+            return centroid_y(this.SA, this.R + this.T, this.R, v_Rot) + this.Yc;
         }
         public double MomentoDeInerciaXX_mm()
         {
             double v_Rot = this.Rot < 0 ? 360 + this.Rot : this.Rot;
-            double val = Ix_annulus(this.SA, this.R + this.T, this.R, v_Rot);
-            return val;
+            return Ix_annulus(this.SA, this.R + this.T, this.R, v_Rot);
         }
         public double MomentoDeInerciaYY_mm()
         {
             double v_Rot = this.Rot < 0 ? 360 + this.Rot : this.Rot;
 
-            double val = Iy_annulus(this.SA, this.R + this.T, this.R, v_Rot);
-            return val;
+            return Iy_annulus(this.SA, this.R + this.T, this.R, v_Rot);
         }
         #endregion
 
@@ -112,16 +105,12 @@ namespace Selrolin
 
             double A_rad = FN_Units.AngToRad(angle);
 
-            double Area = 0.5 * (Math.Pow(Ro, 2.0) - Math.Pow(RI, 2.0)) * A_rad;
-
-            return Area;
+            return 0.5 * (Math.Pow(Ro, 2.0) - Math.Pow(RI, 2.0)) * A_rad;
         }
         public static double centroid_x_unrotated(double angle, double Ro, double RI)
         {
 
-            double centroidx = 0.0;
-
-            return centroidx;
+            return 0.0;
 
         }
 
@@ -131,14 +120,10 @@ namespace Selrolin
 
             double A_rad = FN_Units.AngToRad(angle);
 
-            double centroidy = 0.0;
-
             // Distance from the circle centre to the centroid, measured along the sector's
             // bisector. A full ring (SA=360) gives 0 because sin(pi)=0. SA=0, or Ro equal to RI,
             // divides by zero and yields NaN or infinity.
-            centroidy = 4.0 / 3.0 * (1.0 / A_rad) * Math.Sin(A_rad / 2.0) * ((Math.Pow(Ro, 3.0) - Math.Pow(RI, 3.0)) / (Math.Pow(Ro, 2.0) - Math.Pow(RI, 2.0)));
-
-            return centroidy;
+            return 4.0 / 3.0 * (1.0 / A_rad) * Math.Sin(A_rad / 2.0) * ((Math.Pow(Ro, 3.0) - Math.Pow(RI, 3.0)) / (Math.Pow(Ro, 2.0) - Math.Pow(RI, 2.0)));
         }
 
 
@@ -158,9 +143,7 @@ namespace Selrolin
             // Second moment about the axis through the circle centre perpendicular to the
             // bisector. The bisector lies on y, so the value is taken about the centre and not
             // about the centroid.
-            double Ix_A = (Math.Pow(Ro, 4.0) - Math.Pow(RI, 4.0)) * (0.125 * (A_rad - Math.Sin(A_rad)));
-
-            return Ix_A;
+            return (Math.Pow(Ro, 4.0) - Math.Pow(RI, 4.0)) * (0.125 * (A_rad - Math.Sin(A_rad)));
 
         }
 
@@ -180,9 +163,7 @@ namespace Selrolin
 
             double A5 = (Math.Pow(RI, 4.0) * Math.Pow(Ro, 2.0) - Math.Pow(Ro, 4.0) * Math.Pow(RI, 2.0));
 
-            double Iy_A = A2 * A3 + A4 * A5;
-
-            return Iy_A;
+            return A2 * A3 + A4 * A5;
         }
 
 
@@ -206,10 +187,7 @@ namespace Selrolin
             // Standard rotation of second moments by the angle global_rotation, with Ixy taken as
             // zero for the symmetric sector. At rotation 0 this returns Ix_A, and at 90 it returns
             // Iy_A.
-            double A3 = 0.5 * (Ix_A + Iy_A) + 0.5 * (Ix_A - Iy_A) * Math.Cos(2.0 * A2) - Ixy_A * Math.Sin(2.0 * A2);
-
-
-            return A3;
+            return 0.5 * (Ix_A + Iy_A) + 0.5 * (Ix_A - Iy_A) * Math.Cos(2.0 * A2) - Ixy_A * Math.Sin(2.0 * A2);
 
         }
 
@@ -224,41 +202,28 @@ namespace Selrolin
             double A2= FN_Units.AngToRad(global_rotation);
             // Complement of the rotation used for Ix_annulus. For any rotation, Ix_annulus +
             // Iy_annulus = Ix_A + Iy_A.
-            double A3 = 0.5 * (Ix_A + Iy_A) - 0.5 * (Ix_A - Iy_A) * Math.Cos(2.0 * A2) + Ixy_A * Math.Sin(2.0 * A2);
-
-
-            return A3;
+            return 0.5 * (Ix_A + Iy_A) - 0.5 * (Ix_A - Iy_A) * Math.Cos(2.0 * A2) + Ixy_A * Math.Sin(2.0 * A2);
         }
 
 
         public static double centroid_x(double angle, double Ro, double RI, double global_rotation)
         {
 
-            //Convert Angle to rad
-            double A1 = FN_Units.AngToRad(angle);
-
             double A2 = FN_Units.AngToRad(global_rotation);
 
             // The unrotated centroid sits on the bisector at distance ybar, so rotating that axis
             // to global_rotation gives x = ybar*cos(rot).
-            double centroidx = centroid_y_unrotated(angle, Ro, RI) * Math.Cos(A2);
-
-            return centroidx;
+            return centroid_y_unrotated(angle, Ro, RI) * Math.Cos(A2);
         }
 
 
         public static double centroid_y(double angle, double Ro, double RI, double global_rotation)
         {
 
-            //Convert Angle to rad
-            double A1 = FN_Units.AngToRad(angle);
-
             double A3 = FN_Units.AngToRad(global_rotation);
 
             // y = ybar*sin(rot), from the same bisector projection used for x.
-            double centroidy = centroid_y_unrotated(angle, Ro, RI) * Math.Sin(A3);
-
-            return centroidy;
+            return centroid_y_unrotated(angle, Ro, RI) * Math.Sin(A3);
         }
         #endregion
 
@@ -266,24 +231,20 @@ namespace Selrolin
 
         public double MinX()
         {
-            double valor = Extremo(false, -1);
-            return valor;
+            return Extremo(false, -1);
         }
         public double MaxX()
         {
-            double valor = Extremo(false, 1);
-            return valor;
+            return Extremo(false, 1);
         }
 
         public double MinY()
         {
-            double valor = Extremo(true, -1);
-            return valor;
+            return Extremo(true, -1);
         }
         public double MaxY()
         {
-            double valor = Extremo(true, 1);
-            return valor;
+            return Extremo(true, 1);
         }
 
         /// <summary>
@@ -409,42 +370,34 @@ namespace Selrolin
 
             if (_Rot >= 0 && _Rot <= 90)
             {
-                d1 =new Point(_X, _Y);
                 d2 = new Point(-_Y, _X);
             }
             else if (_Rot > 90 && _Rot <= 180)
             {
-                d1=new Point(_X, _Y);
                 d2 =new Point(_Y, -_X) ;
             }
             else if (_Rot > 180 && _Rot <= 270)
             {
-                d1= new Point(_X, _Y);
                 d2 = new Point(_Y, -_X);
             }
             else if (_Rot > 270 && _Rot <= 360)
             {
-                d1 = new Point(_X, _Y);
                 d2 = new Point(_Y, -_X);
             }
             else if (_Rot < 0 && _Rot >= -90)
             {
-                d1= new Point(_X, _Y);
                 d2 =new Point(-_Y, _X) ;
             }
             else if (_Rot < -90 && _Rot >= -180)
             {
-                d1 = new Point(_X, _Y);
                 d2 = new Point(_Y, -_X);
             }
             else if (_Rot < -180 && _Rot >= -270)
             {
-                d1=new Point(_X, _Y);
                 d2 =new Point(_Y, -_X);
             }
             else if (_Rot < -180 && _Rot >= -360)
             {
-                d1= new Point(_X, _Y);
                 d2 =new Point(_Y, -_X);
             }
         }

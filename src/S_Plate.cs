@@ -62,8 +62,7 @@ namespace Selrolin
 
             // Side projection of a 45-degree line of length L, equal to L/sqrt(2). Example: L=10
             // gives 7.07.
-            double alt = Math.Sqrt((L * L) / 2);
-            return alt;
+            return Math.Sqrt((L * L) / 2);
 
 
         }
